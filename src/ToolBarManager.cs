@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class ToolBarManager : MonoBehaviour
+{
+	GameObject FooterBannerBase;
+	GameObject HeaderBannerBase;
+	GameObject BottomToolbar;
+	GameObject BottomCursorbar;
+	GameObject TopToolBar;
+	UIAnchor UiBottomToolBarAnchor;
+	// Use this for initialization
+	void Awake ()
+	{
+		// 配置位置変更用調査
+		int ToolPos = PlayerPrefs.GetInt("toolpos", 0);
+		int CursorPos = PlayerPrefs.GetInt("cursorpos", 0);
+		
+		FooterBannerBase = GameObject.Find("FooterBannerBase");
+		HeaderBannerBase = GameObject.Find("HeaderBannerBase");
+		
+		// Screen point (width/2, 0) is the bottom-centre of the screen. The footer is pinned there
+		// while keeping its own depth.
+		Vector3 ap = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
+		FooterBannerBase.transform.position = new Vector3(ap.x,ap.y,FooterBannerBase.transform.position.z);
+		
+		// Screen point (width/2, height) is the top-centre. The header's z is forced to 0.
+		Vector3 pa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
+		HeaderBannerBase.transform.position = new Vector3(pa.x,pa.y,0);
+		
+		// apa and paa are computed but never read.
+		Vector3 apa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
+		Vector3 paa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
+		Debug.Log (FooterBannerBase.transform.localPosition);
+		
+	}
+	
+	void Start(){
+	}
+}
