@@ -45,6 +45,11 @@ public class BtnManager : MonoBehaviour {
         }
     }
 
+    public void UpScreen(string name)
+    {
+        game.manager.upscreen.Show(name);
+    }
+
     public void PreMenuOpen()
     {
         AudioController.Play("btn_menu");

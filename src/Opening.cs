@@ -56,4 +56,10 @@ public class Opening : MonoBehaviour
 			StartCoroutine("SceneMove","st01");
 		}
 	}
+
+	IEnumerator SceneMove(string where)
+	{
+		Application.LoadLevel(where);
+		yield break;
+	}
 }

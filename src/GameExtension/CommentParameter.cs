@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace GameExtension
+{
+	/// <summary>
+	/// コメント一つ分の設定。target は左へ流れる距離、duration は流れる秒数。
+	/// </summary>
+	[System.Serializable]
+	public class CommentParameter
+	{
+		public string text;
+		public int size;
+		public Color color;
+		public float target;
+		public float duration;
+	}
+}

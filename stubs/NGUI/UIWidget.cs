@@ -1,0 +1,23 @@
+// Stand-in for NGUI's UIWidget: the base of the labels and sprites (colour, alpha, size, anchors).
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	[System.Serializable]
+	public class AnchorPoint { public int absolute; }
+
+	public Color color = Color.white;
+	public int width = 100;
+	public int height = 100;
+	public AnchorPoint topAnchor = new AnchorPoint();
+	public AnchorPoint bottomAnchor = new AnchorPoint();
+
+	public float alpha
+	{
+		get { return color.a; }
+		set { Color c = color; c.a = value; color = c; }
+	}
+
+	// A plain widget has no source size to take, so it keeps its own; UILabel sizes to its text.
+	public virtual void MakePixelPerfect() { }
+}
