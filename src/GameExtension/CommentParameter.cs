@@ -9,9 +9,9 @@ namespace GameExtension
 	public class CommentParameter
 	{
 		public string text;
-		public int size;
-		public Color color;
-		public float target;
-		public float duration;
+		public int size = 48;
+		public Color color = Color.white;
+		public float target = 1400;
+		public float duration = 6;
 	}
 }

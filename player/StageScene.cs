@@ -1,0 +1,7 @@
+namespace Player
+{
+	static class StageScene
+	{
+		public static void Build(int stage) { }
+	}
+}
