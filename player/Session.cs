@@ -16,6 +16,7 @@ namespace Player
 		readonly TextWriter output;
 		readonly Dictionary<UILabel, string> labels = new Dictionary<UILabel, string>();
 		readonly Dictionary<AudioSource, bool> sources = new Dictionary<AudioSource, bool>();
+		readonly Dictionary<GameObject, bool> panels = new Dictionary<GameObject, bool>();
 		string shownUp = "";
 		int urls;
 
@@ -78,7 +79,7 @@ namespace Player
 				for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				{
 					MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.FirstOrDefault(x => x.Name == method && x.GetParameters().Count(q => !q.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
+						.FirstOrDefault(x => x.Name == method && x.GetParameters().All(q => q.ParameterType == typeof(string) || q.ParameterType.IsPrimitive || q.ParameterType.IsEnum) && x.GetParameters().Count(q => !q.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
 					if (m == null) continue;
 					ParameterInfo[] ps = m.GetParameters();
 					object[] values = ps.Select((q, i) => i < args.Length ? Convert(args[i], q.ParameterType) : q.DefaultValue).ToArray();
@@ -107,13 +108,20 @@ namespace Player
 			for (; urls < Host.OpenedURLs.Count; urls++) output.WriteLine("url: " + Host.OpenedURLs[urls]);
 			foreach (GameObject go in Host.Objects)
 			{
-				if (!go.activeInHierarchy) continue;
+				bool active = go.activeInHierarchy;
+				// the panels of the UI and the rooms of the stage
+				string parent = go.transform.parent?.name;
+				if ((parent == "UI Root" || parent == "Stage") && panels.TryGetValue(go, out bool shown) && shown != go.activeSelf)
+					output.WriteLine((go.activeSelf ? "shown " : "hidden ") + go.name);
+				panels[go] = go.activeSelf;
 				foreach (UILabel label in go.GetComponents<UILabel>())
-					if (label.enabled && (!labels.TryGetValue(label, out string was) || was != label.text))
+					if (!active || !label.enabled || label.color.a <= 0) labels.Remove(label);
+					else if (!labels.TryGetValue(label, out string was) || was != label.text)
 					{
 						labels[label] = label.text;
 						if (!string.IsNullOrEmpty(label.text)) output.WriteLine("label " + go.name + ": " + label.text);
 					}
+				if (!active) continue;
 				foreach (AudioSource source in go.GetComponents<AudioSource>())
 				{
 					bool playing = source.isPlaying;

@@ -51,6 +51,8 @@ namespace UnityEngine
 			finally { Building = false; }
 			foreach (GameObject go in objects.FindAll(o => o.GetInstanceID() > lastId))
 				if (go.activeInHierarchy) AwakeObject(go);
+			// what Awake destroyed is gone before the scene's first frame
+			foreach (var d in destroyQueue.ToArray()) if (d.due <= Time.time + Eps && destroyQueue.Remove(d)) DestroyNow(d.obj);
 			SceneLoaded?.Invoke(name);
 		}
 
