@@ -28,5 +28,27 @@ public class Game
 
 	public string Output => output.ToString();
 
+	// A stage after its fade-in, its intro read to the last line and closed.
+	public static Game Stage(string scene, float fadeIn = 3)
+	{
+		var game = new Game(scene);
+		game.Run("wait " + fadeIn);
+		for (int i = 0; i < 10 && !GameObject.Find("Btn_Close").GetComponent<Collider2D>().enabled; i++) game.Run("BtnManager PreTapBtn");
+		game.Run("BtnManager PreBackBtn");
+		return game;
+	}
+
+	// The ten-key digits of the room.
+	public string Code(string digits)
+	{
+		string printed = "";
+		foreach (char digit in digits) printed += Run("Manager BgAction " + digit);
+		return printed;
+	}
+
+	// A tapped object: its close-up opens (when it has one) and the stage hears of the tap.
+	public string Tap(string name, bool closeUp = false)
+		=> (closeUp ? Run("UpscreenManager Show " + name) : "") + Run("Manager UpScreenGimmic " + name);
+
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 }
