@@ -24,7 +24,7 @@ public class BarManager : MonoBehaviour
     private void Start(){
 		// Defaults to 0. It raises the bottom bar only in modes 2 and 3, where a lower banner sits
 		// beneath it.
-		tool_margin = PlayerPrefs.GetFloat("toolPos",0);
+		tool_margin = PlayerPrefs.GetFloat("toolpos",0);
 		AdGo();
     }
 

@@ -11,7 +11,7 @@ public class StageManager : MonoBehaviour {
 AdManager AM;
 	// Use this for initialization
 	void Awake () {
-		// Only this component is marked persistent, not the whole GameObject.
+		// The whole Master object persists; StageMove removes it.
 		DontDestroyOnLoad(this);
 		// The scene name must be "st" followed by a number, for example "st07" gives 7. Any other
 		// scene name throws here.
@@ -86,6 +86,6 @@ AdManager AM;
 	}
 
 	void StageMove(string which){
-		Destroy(this);
+		Destroy(gameObject);
 	}
 }
