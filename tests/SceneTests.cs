@@ -175,7 +175,7 @@ public class SceneTests
 		game.Run("touch began 540 960", "touch moved 540 960", "touch moved 540 960");
 		Assert.Equal(1, cam.childCount);
 		for (int i = 3; i < 32; i++) game.Run("touch moved 540 960");
-		// counts 3, 6 .. 18, then 19 wraps to 1: spawns on events 1, 4 .. 16, 20, 23 .. 32
+		// counts 3, 6 .. 18, then 20 wraps to 1: spawns on events 1, 4 .. 16, 20, 23 .. 32
 		Assert.Equal(new[] { "TouchEffect10", "TouchEffect1" }, cam.Cast<Transform>().TakeLast(2).Select(t => t.name));
 	}
 
