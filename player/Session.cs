@@ -15,7 +15,7 @@ namespace Player
 	{
 		readonly TextWriter output;
 		readonly Dictionary<UILabel, string> labels = new Dictionary<UILabel, string>();
-		readonly Dictionary<AudioSource, bool> sources = new Dictionary<AudioSource, bool>();
+		readonly Dictionary<AudioSource, AudioClip> sources = new Dictionary<AudioSource, AudioClip>();
 		readonly Dictionary<GameObject, bool> panels = new Dictionary<GameObject, bool>();
 		string shownUp = "";
 		int urls;
@@ -124,8 +124,8 @@ namespace Player
 				if (!active) continue;
 				foreach (AudioSource source in go.GetComponents<AudioSource>())
 				{
-					bool playing = source.isPlaying;
-					if (playing && !sources.GetValueOrDefault(source)) output.WriteLine("sound: " + source.clip.name);
+					AudioClip playing = source.isPlaying ? source.clip : null;
+					if (playing != null && playing != sources.GetValueOrDefault(source)) output.WriteLine("sound: " + playing.name);
 					sources[source] = playing;
 				}
 				UpscreenManager up = go.GetComponent<UpscreenManager>();
