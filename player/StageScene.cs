@@ -86,7 +86,9 @@ namespace Player
 			ui.fade.alpha = Tween<TweenAlpha>(ui.fade.gameObject);
 			ui.tk2d_collider = block.gameObject;
 			UILabel pr = Make.Obj<UILabel>("Ad_Label", tool.top);
-			EventDelegate.Add(Tween<TweenPosition>(pr.gameObject).onFinished, ui.PR_Change);
+			TweenPosition scroll = pr.gameObject.AddComponent<TweenPosition>();	// plays from the start, as in a scene
+			scroll.duration = 10;
+			EventDelegate.Add(scroll.onFinished, ui.PR_Change);
 
 			// The other managers.
 			CharacterManager character = Make.Obj<CharacterManager>("CharacterManager");
