@@ -1,5 +1,5 @@
 // The menu scenes: StageSelect (ad layout, menu bar, toolbars, touch effects, swipe, drag,
-// screenshot) and Collection (the menu buttons); and the SoundManager of the title and the stages.
+// screenshot) and Collection (the menu buttons).
 using System.Linq;
 using UnityEngine;
 
@@ -7,21 +7,6 @@ namespace Player
 {
 	static class MenuScene
 	{
-		// SoundManager with its BGM and SE lists (the first one persists; a later scene's copy goes away).
-		public static SoundManager Sound()
-		{
-			SoundManager sound = Make.Obj<SoundManager>("SoundManager");
-			Make.Set(sound, "bgm_list", new[] { "title", "stage", "ending" }.Select(n => Clip(new BGM(), n)).ToArray());
-			Make.Set(sound, "se_list", new[] { "ドアが開く音", "click" }.Select(n => Clip(new SE(), n)).ToArray());
-			return sound;
-		}
-
-		static T Clip<T>(T entry, string name)
-		{
-			Make.Set(entry, "clip", new AudioClip(name));
-			return entry;
-		}
-
 		public static void Build(string name)
 		{
 			if (name == "Collection")

@@ -1,6 +1,8 @@
-// The scenes Unity would load: every one gets the cameras, the sound manager and the ad manager;
-// Title, opening, StageSelect, Collection and the stages st07..st26 get their own objects. Any
-// other scene the code loads (st01, HappyEnd, Result) holds only the common objects.
+// The scenes Unity would load: every one gets the cameras and the ad manager; Title, opening,
+// StageSelect, Collection and the stages st07..st26 get their own objects (Title and the stages a
+// SoundManager too). Any other scene the code loads (st01, HappyEnd, Result) holds only the
+// common objects.
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -14,6 +16,21 @@ namespace Player
 			else if (name == "opening") OpeningScene.Build();
 			else if (name == "StageSelect" || name == "Collection") MenuScene.Build(name);
 			else if (name.StartsWith("st") && int.TryParse(name.Substring(2), out int n) && n >= 7 && n <= 26) StageScene.Build(n);
+		}
+
+		// SoundManager with its BGM and SE lists (the first one persists; a later scene's copy goes away).
+		public static SoundManager Sound()
+		{
+			SoundManager sound = Make.Obj<SoundManager>("SoundManager");
+			Make.Set(sound, "bgm_list", new[] { "title", "stage", "ending" }.Select(n => Clip(new BGM(), n)).ToArray());
+			Make.Set(sound, "se_list", new[] { "ドアが開く音", "click" }.Select(n => Clip(new SE(), n)).ToArray());
+			return sound;
+		}
+
+		static T Clip<T>(T entry, string name)
+		{
+			Make.Set(entry, "clip", new AudioClip(name));
+			return entry;
 		}
 
 		static void Common()

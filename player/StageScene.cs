@@ -24,9 +24,7 @@ namespace Player
 			Type type = typeof(GameManager).Assembly.GetType(stage == 26 ? "Ending" : "ManagerSt" + stage.ToString("00"));
 			var game = (GameManager)Make.Obj("Manager").AddComponent(type);
 			Make.Obj<StageManager>("Master");
-			SoundManager sound = Make.Obj<SoundManager>("SoundManager");
-			Make.Set(sound, "bgm_list", new[] { "title", "stage", "ending" }.Select(n => Clip(new BGM(), n)).ToArray());
-			Make.Set(sound, "se_list", new[] { Clip(new SE(), "ドアが開く音") });
+			Scenes.Sound();
 
 			// Rooms: Stage/Bg01..Bg07 (Bg01 shown) with the door in Bg01, and the ten-key wall Door hides.
 			GameObject stageRoot = Make.Obj("Stage");
@@ -172,12 +170,6 @@ namespace Player
 				.SelectMany(t => t.GetProperty("data").EnumerateArray().Select(d => d.GetProperty("name").GetString())));
 			foreach (string view in views.Where(names.Add))
 				Make.Obj(view, gimmic).transform.position = new Vector3(4 + names.Count * 6, 4.8f, -1);
-		}
-
-		static T Clip<T>(T entry, string name)
-		{
-			Make.Set(entry, "clip", new AudioClip(name));
-			return entry;
 		}
 
 		static IEnumerable<string> Strings(JsonElement array) => array.EnumerateArray().Select(e => e.GetString());

@@ -8,7 +8,7 @@ namespace Player
 	{
 		public static void Build()
 		{
-			MenuScene.Sound();
+			Scenes.Sound();
 			Make.Obj<LoadXml>("LoadXml");
 			GameObject root = Make.Obj("UI Root");
 			TitleManager title = Make.Obj<TitleManager>("TitleManager");

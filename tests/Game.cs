@@ -1,6 +1,7 @@
 // Plays a scene through player/'s Session, as `dotnet run --project player` does, and keeps what
 // the screen printed.
 using System.IO;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -51,4 +52,7 @@ public class Game
 		=> (closeUp ? Run("UpscreenManager Show " + name) : "") + Run("Manager UpScreenGimmic " + name);
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+	// An object of the scene by name, inactive ones too.
+	public static GameObject Obj(string name) => Host.Objects.First(o => o.name == name);
 }

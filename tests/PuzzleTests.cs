@@ -19,9 +19,8 @@ public class PuzzleTests
 		Assert.Contains("shown Clear", shown + g.Run("BtnManager PreBackBtn"));
 	}
 
-	static GameObject Obj(string name) => Host.Objects.First(o => o.name == name);
-	static string Sprite(string name) => Obj(name).GetComponent<SpriteRenderer>().sprite.name;
-	static string Label() => Obj("Serifu_Label").GetComponent<UILabel>().text;
+	static string Sprite(string name) => Game.Obj(name).GetComponent<SpriteRenderer>().sprite.name;
+	static string Label() => Game.Obj("Serifu_Label").GetComponent<UILabel>().text;
 	static string Items() => string.Join(",", Game.Find<ItemManager>("ItemManager").item_state);
 	static string Taps(string name, int n) => string.Concat(Enumerable.Repeat(" " + name, n));
 
@@ -88,7 +87,7 @@ public class PuzzleTests
 		var g = Game.Stage("st11");
 		Play(g, "+St11_Towel < +Bg02_Mirror +St11_Hint");
 		g.Run("wait 3");
-		Assert.False(Obj("steam").activeSelf);
+		Assert.False(Game.Obj("steam").activeSelf);
 		Assert.Equal("(St11_Hint 2)", Label());
 		Assert.True(Game.Find<Collider2D>("Btn_Close").enabled);
 		Clear(g, "3002");
@@ -112,7 +111,7 @@ public class PuzzleTests
 		string frames = "";
 		for (int i = 0; i < 4; i++, g.Run("wait 1")) frames += Sprite("screen_sprt")[^1];
 		Assert.Equal("1234", frames);
-		Assert.False(Obj("screen_sprt").activeSelf);
+		Assert.False(Game.Obj("screen_sprt").activeSelf);
 		Play(g, "<");
 		Clear(g, "4169");
 	}
@@ -123,7 +122,7 @@ public class PuzzleTests
 		var g = Game.Stage("st18");
 		Play(g, "+St18_Scissors < +St18_Tag_01 < +St18_Tag_02 < < +st18_item_tag_03 Up_Tag_03 <");
 		Assert.Equal("Item5", Items());
-		Assert.Equal("st18_item_tag_04", Obj("Item_Slot_5").GetComponent<UISprite>().spriteName);
+		Assert.Equal("st18_item_tag_04", Game.Obj("Item_Slot_5").GetComponent<UISprite>().spriteName);
 		Assert.Equal("(St18_Tag_04)", Label());
 		Clear(g, "7668");
 	}
@@ -133,9 +132,9 @@ public class PuzzleTests
 	{
 		var g = Game.Stage("st19");
 		Play(g, "+St19_Sponge < +St19_Hint_02");
-		Vector3 p = Camera.main.WorldToScreenPoint(Obj("st19_hint").transform.position);
+		Vector3 p = Camera.main.WorldToScreenPoint(Game.Obj("st19_hint").transform.position);
 		g.Run($"mouse down {(int)p.x} {(int)p.y}", $"mouse drag {(int)p.x + 90} {(int)p.y}", "wait 2", $"mouse up {(int)p.x + 90} {(int)p.y}");
-		Assert.True(Obj("st19_hint").GetComponent<SpriteRenderer>().color.a < 0.2f);
+		Assert.True(Game.Obj("st19_hint").GetComponent<SpriteRenderer>().color.a < 0.2f);
 		Assert.Equal("(St19_Hint_01 2)", Label());
 		Clear(g, "1561");
 	}
@@ -145,7 +144,7 @@ public class PuzzleTests
 	{
 		var g = Game.Stage("st21");
 		Play(g, "+St21_Memo < +St21_Marker_01 < +St21_Marker_02 < +St21_Marker_03 < +st21_item_memo" + Taps("Up_Memo", 3));
-		Assert.All(new[] { 1, 2, 3 }, i => Assert.True(Obj("st21_line_0" + i).activeSelf));
+		Assert.All(new[] { 1, 2, 3 }, i => Assert.True(Game.Obj("st21_line_0" + i).activeSelf));
 		Assert.Equal("(Up_Memo 2)", Label());
 		Clear(g, "4941");
 	}
@@ -174,7 +173,7 @@ public class PuzzleTests
 		Assert.Equal("(Bg07_PC 2)", Label());
 		string shown = g.Code("2410") + g.Run("wait 2", "BtnManager PreTapBtn", "BtnManager PreBackBtn", "wait 3.5");
 		Assert.DoesNotContain("shown Clear", shown);
-		Assert.True(Obj("Bg03").activeSelf);
+		Assert.True(Game.Obj("Bg03").activeSelf);
 		Assert.Equal("ed_bg_01", Sprite("ed_01"));
 		Assert.Equal("(St26 intro 1)", Label());
 		Assert.Contains("shown Clear", g.Run("BtnManager PreTapBtn", "BtnManager PreTapBtn", "BtnManager PreBackBtn"));
@@ -185,7 +184,7 @@ public class PuzzleTests
 	public void St26_EndingMovesRightThenClears()
 	{
 		var g = Game.Stage("st26", 6.5f);
-		Assert.True(Obj("Bg05").activeSelf);
+		Assert.True(Game.Obj("Bg05").activeSelf);
 		Assert.Contains("(St26 intro 3)", g.Output);
 		Assert.Contains("(St26 clear 1)", g.Code("0000") + g.Run("wait 2"));
 		Assert.Contains("shown Clear", g.Output);
@@ -210,13 +209,13 @@ public class PuzzleTests
 		Play(g, "+St13_Folder St13_Tap_Right St13_Tap_Right St13_Tap_Left St13_Tap_Left");
 		Assert.Equal("st13_up_ng", Sprite("answer_flip"));
 		Assert.Equal("(St13_Folder 4)", Label());
-		Assert.False(Obj("tap_left").GetComponent<Collider>().enabled);
+		Assert.False(Game.Obj("tap_left").GetComponent<Collider>().enabled);
 		Play(g, "<");
-		Assert.True(Obj("tap_left").GetComponent<Collider>().enabled);
-		Assert.False(Obj("folder_01").activeSelf);
+		Assert.True(Game.Obj("tap_left").GetComponent<Collider>().enabled);
+		Assert.False(Game.Obj("folder_01").activeSelf);
 		Play(g, "+St13_Folder St13_Tap_Left St13_Tap_Right St13_Tap_Left St13_Tap_Left < +Bg07_PC");
-		Assert.True(Obj("folder_04").activeSelf);
-		Assert.False(Obj("tap_right").GetComponent<Collider>().enabled);
+		Assert.True(Game.Obj("folder_04").activeSelf);
+		Assert.False(Game.Obj("tap_right").GetComponent<Collider>().enabled);
 		Assert.Equal("(St13_Folder 2)", Label());
 	}
 
@@ -228,7 +227,7 @@ public class PuzzleTests
 		Assert.Equal("Item4", Items());
 		Assert.Equal("(St18_Tag_01)", Label());
 		Play(g, "< +Tag_Cut_01");
-		Transform tag = Obj("st18_tags_02").transform;
+		Transform tag = Game.Obj("st18_tags_02").transform;
 		Vector3 at = tag.localPosition, p = Camera.main.WorldToScreenPoint(tag.position);
 		g.Run($"mouse down {(int)p.x} {(int)p.y}", $"mouse drag {(int)p.x + 200} {(int)p.y - 100}", $"mouse up {(int)p.x + 200} {(int)p.y - 100}");
 		Assert.NotEqual(at, tag.localPosition);
@@ -241,8 +240,8 @@ public class PuzzleTests
 	{
 		var g = Game.Stage("st21");
 		Play(g, "+St21_Marker_03 < +St21_Marker_01 < +st21_item_memo" + Taps("Up_Memo", 3));
-		Assert.True(Obj("st21_line_01").activeSelf && Obj("st21_line_03").activeSelf);
-		Assert.False(Obj("st21_line_02").activeSelf);
+		Assert.True(Game.Obj("st21_line_01").activeSelf && Game.Obj("st21_line_03").activeSelf);
+		Assert.False(Game.Obj("st21_line_02").activeSelf);
 		Assert.Equal("(Up_Memo 0)", Label());
 		Play(g, "< +St21_Marker_02 < +st21_item_memo Up_Memo");
 		Assert.Equal("(Up_Memo 2)", Label());
@@ -272,6 +271,6 @@ public class PuzzleTests
 		Assert.Equal("(Bg07_PC 4)", Label());
 		Assert.Equal("st25_up_screen_lock", Sprite("st25_screen"));
 		Play(g, "<");
-		Assert.False(Obj("AnswerText").activeSelf);
+		Assert.False(Game.Obj("AnswerText").activeSelf);
 	}
 }

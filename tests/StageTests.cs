@@ -6,8 +6,7 @@ using Xunit;
 
 public class StageTests
 {
-	static bool On(string button) => Obj(button).GetComponent<Collider2D>().enabled;
-	static GameObject Obj(string name) => Host.Objects.First(o => o.name == name);
+	static bool On(string button) => Game.Obj(button).GetComponent<Collider2D>().enabled;
 	static UpscreenManager Up => Game.Find<UpscreenManager>("UpscreenManager");
 	static int[] Bars(UIManager ui) => new[] { ui.tool.top_base.topAnchor.absolute, ui.tool.top_base.bottomAnchor.absolute,
 		ui.tool.bottom_base.topAnchor.absolute, ui.tool.bottom_base.bottomAnchor.absolute };
@@ -38,7 +37,7 @@ public class StageTests
 	{
 		var game = new Game("st07");
 		SerifuManager serifu = Game.Find<SerifuManager>("SerifuManager");
-		UISprite speaker = Obj("Speaker").GetComponent<UISprite>();
+		UISprite speaker = Game.Obj("Speaker").GetComponent<UISprite>();
 		string first = game.Run("wait 3");
 		Assert.Contains("label Serifu_Label: (St07 intro 1)", first);
 		Assert.Contains("label Comment_Label: (st07_intro_01 comment 2)", first);	// the line's event
@@ -50,7 +49,7 @@ public class StageTests
 		Assert.True(On("Btn_Close") && !On("Btn_Tap"));
 		Assert.Equal(0, serifu.text_cnt);
 		game.Run("wait 6");
-		Assert.Equal(0, Obj("Comment_Manager").transform.childCount);	// scrolled across and gone
+		Assert.Equal(0, Game.Obj("Comment_Manager").transform.childCount);	// scrolled across and gone
 		// a text started at its last line: the close button at once, the count back to 0
 		Assert.Contains("label Serifu_Label: (St07 clear 2)", game.Run("BtnManager PreBackBtn", "UpscreenManager Show TextUp TextUp", "Manager GimmicText St07_Clear 1"));
 		Assert.True(On("Btn_Close") && !On("Btn_Tap"));
@@ -76,13 +75,13 @@ public class StageTests
 		game.Tap("Bg07_PC", true);
 		game.Tap("Bg07_Photoframe", true);
 		Assert.Contains("up: St07_Photo_01", game.Tap("St07_Photo_01", true));
-		Assert.Equal(new Vector3(3.2f, 4.8f, -1), Obj("St07_Photo_01").transform.position);
+		Assert.Equal(new Vector3(3.2f, 4.8f, -1), Game.Obj("St07_Photo_01").transform.position);
 		Assert.DoesNotContain("up:", game.Tap("St07_Photo_02", true));
 		Assert.Equal(3, Up.state);
 		string back = game.Run("BtnManager PreBackBtn");
 		Assert.Contains("up: Bg07_Photoframe", back);
 		Assert.Contains("label Serifu_Label: (St07_Photos)", back);
-		Assert.NotEqual(3.2f, Obj("St07_Photo_01").transform.position.x);
+		Assert.NotEqual(3.2f, Game.Obj("St07_Photo_01").transform.position.x);
 		Assert.Contains("up: Bg07_PC", game.Run("BtnManager PreBackBtn"));
 		Assert.Contains("up: closed", game.Run("BtnManager PreBackBtn"));
 		Assert.Contains("label Comment_Label: (Bg02_Mirror comment)", game.Tap("Bg02_Mirror", true));
@@ -92,7 +91,7 @@ public class StageTests
 	public void CloseModeClosesTextAndItemViewsWholeAndCloseClearsAll()
 	{
 		var game = Game.Stage("st07");
-		Vector3 pc = Obj("Bg07_PC").transform.position;
+		Vector3 pc = Game.Obj("Bg07_PC").transform.position;
 		game.Run("UpscreenManager Show Bg07_PC", "UpscreenManager Show Bg07_Photoframe", "BtnManager PreBackBtn");
 		Assert.Equal((1, "Bg07_PC"), (Up.state, Up.now_up));
 		foreach (string view in new[] { "TextUp TextUp", "st09_item_paper_01 ItemUp" })
@@ -100,8 +99,8 @@ public class StageTests
 			game.Run("UpscreenManager Show Bg07_PC", "UpscreenManager Show " + view, "BtnManager PreBackBtn");
 			Assert.Equal((0, ""), (Up.state, Up.now_up));
 			Assert.All(Up.multi_up, up => Assert.Equal("", up));
-			Assert.Equal(pc, Obj("Bg07_PC").transform.position);
-			Assert.False(Obj("Serifu_Frame").activeSelf || On("Btn_Close"));
+			Assert.Equal(pc, Game.Obj("Bg07_PC").transform.position);
+			Assert.False(Game.Obj("Serifu_Frame").activeSelf || On("Btn_Close"));
 		}
 	}
 
@@ -111,7 +110,7 @@ public class StageTests
 		var game = Game.Stage("st09");
 		ItemManager item = Game.Find<ItemManager>("ItemManager");
 		Assert.Contains("up: st09_item_paper_01", game.Tap("St09_Paper"));
-		Assert.True(Obj("Item_Slot_1").activeSelf);
+		Assert.True(Game.Obj("Item_Slot_1").activeSelf);
 		Assert.Contains("up: closed", game.Run("BtnManager PreBackBtn"));
 		game.Tap("Up_Paper_01");	// no stapler yet: nothing combines
 		Assert.Equal(new[] { "Item1" }, item.item_state);
@@ -120,7 +119,7 @@ public class StageTests
 		Assert.Contains("label Serifu_Label: (st09_item_paper_01)", game.Run("UpscreenManager Show st09_item_paper_01 ItemUp"));
 		game.Tap("Up_Paper_01");
 		Assert.Equal(new[] { "Item2" }, item.item_state);
-		Assert.False(Obj("Item_Slot_1").activeSelf || Obj("Item_Slot_3").activeSelf);
+		Assert.False(Game.Obj("Item_Slot_1").activeSelf || Game.Obj("Item_Slot_3").activeSelf);
 		Assert.Equal("st09_item_paper_02", Game.Find<UISprite>("Item_Slot_2").spriteName);
 	}
 
@@ -135,7 +134,7 @@ public class StageTests
 		game.Run("BtnManager PreBackBtn");
 		game.Code("2304");
 		Assert.Contains("label Serifu_Label: (St07 clear 1)", game.Run("wait 1.1"));
-		Assert.True(Obj("Bg01_Door").activeSelf);
+		Assert.True(Game.Obj("Bg01_Door").activeSelf);
 		Assert.Contains("shown Clear", game.Run("BtnManager PreTapBtn", "BtnManager PreBackBtn"));
 	}
 
@@ -198,10 +197,10 @@ public class StageTests
 		var game = Game.Stage("st07");
 		WebViewObject view = Game.Find<WebViewObject>("HintWebView");
 		game.Run("HintWebView Init 7", "HintWebView SelectShow 0");
-		Assert.True(view.Visible && Obj("HintWebView_Frame").activeSelf);
+		Assert.True(view.Visible && Game.Obj("HintWebView_Frame").activeSelf);
 		Assert.Contains("A hint for stage 7.", view.Text);
 		game.Run("HintWebView Hide");
-		Assert.False(view.Visible || Obj("HintWebView_Frame").activeSelf);
+		Assert.False(view.Visible || Game.Obj("HintWebView_Frame").activeSelf);
 	}
 
 	[Fact]
