@@ -13,10 +13,8 @@ namespace UnityEngine
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
@@ -46,9 +44,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() => Host.StopRoutines(c => c.owner == this);
 
 		public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
-		public void CancelInvoke() => Host.invokes.RemoveAll(i => i.mb == this);
-		public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
-		public bool IsInvoking(string methodName) => Host.invokes.Exists(i => i.mb == this && i.name == methodName);
 	}
 
 	public class YieldInstruction { }

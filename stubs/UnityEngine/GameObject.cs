@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true, persistent, inScene = true;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 
@@ -123,7 +122,6 @@ namespace UnityEngine
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
-		public Vector3 localScale { get; set; } = Vector3.one;
 		public Vector3 position
 		{
 			get => parentT == null ? localPosition : parentT.position + localPosition;

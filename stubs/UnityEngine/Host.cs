@@ -91,7 +91,6 @@ namespace UnityEngine
 				if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
 					touches.Add(new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary });
 			Input.current = touches.ToArray();
-			Input.down = Input.up = false;
 			if (pendingLoad != null) LoadScene(pendingLoad);
 		}
 
@@ -107,13 +106,12 @@ namespace UnityEngine
 
 		public static void SetTouch(TouchPhase phase, Vector2 position)
 		{
-			Vector2 last = Input.current.Length > 0 ? Input.current[0].position : position;
-			Input.current = new[] { new Touch { fingerId = 0, position = position, deltaPosition = position - last, phase = phase } };
+			Input.current = new[] { new Touch { fingerId = 0, position = position, phase = phase } };
 		}
 		public static void MouseDown(Vector2 p)
 		{
 			Input.mousePosition = p;
-			Input.held = Input.down = true;
+			Input.held = true;
 			Camera cam = Camera.main;
 			pressed = cam != null && Physics.Raycast(cam.ScreenPointToRay(p), out RaycastHit hit) ? hit.collider.gameObject : null;
 			pressed?.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
@@ -123,7 +121,6 @@ namespace UnityEngine
 		{
 			Input.mousePosition = p;
 			Input.held = false;
-			Input.up = true;
 			GameObject was = pressed;
 			pressed = null;
 			if (was != null) was.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
@@ -151,7 +148,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear();
 			PlayerPrefs.prefs.Clear(); Resources.assets.Clear(); OpenedURLs.Clear();
 			Time.time = Time.deltaTime = 0; Time.frameCount = 0; clock = 0;
-			Input.current = new Touch[0]; Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
+			Input.current = new Touch[0]; Input.held = false; Input.mousePosition = Vector3.zero;
 			Screen.width = 1080; Screen.height = 1920;
 			Application.loadedLevelName = "";
 			pendingLoad = null; pressed = null; Building = false;
@@ -360,11 +357,10 @@ namespace UnityEngine
 		}
 		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<(Component, Component)> pairs)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = src.active };
+			var go = new GameObject(src.name) { tag = src.tag, active = src.active };
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
-			go.transform.localScale = src.transform.localScale;
 			foreach (Component c in src.components)
 			{
 				if (c is Transform) continue;

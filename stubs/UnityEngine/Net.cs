@@ -16,16 +16,13 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
-		public string url { get; }
-		public byte[] bytes { get; } = new byte[0];
+		byte[] bytes = new byte[0];
 		public string error { get; }
-		public bool isDone => true;
 		public string text => Encoding.UTF8.GetString(bytes);
 
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			try
 			{
 				using HttpResponseMessage res = (form == null ? client.GetAsync(url)

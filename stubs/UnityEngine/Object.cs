@@ -31,9 +31,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.persistent = true;
 		}
 		public static Object Instantiate(Object original) => Host.Clone(original, null);
-		public static Object Instantiate(Object original, Transform parent) => Host.Clone(original, parent);
-		public static T Instantiate<T>(T original) where T : Object => (T)Host.Clone(original, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Host.Clone(original, parent);
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type)
 		{
@@ -58,17 +55,14 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, Inherited = true)] public abstract class PropertyAttribute : Attribute { }
 	public sealed class TextAreaAttribute : PropertyAttribute
 	{
-		public readonly int minLines, maxLines;
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
+		public TextAreaAttribute(int minLines, int maxLines) { }
 	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute
 	{
-		public readonly string componentMenu;
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
+		public AddComponentMenu(string menuName) { }
 	}
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)] public sealed class RequireComponent : Attribute
 	{
