@@ -33,6 +33,19 @@ namespace Player
 			return entry;
 		}
 
+		// The fade: a clear, switched-off overlay sprite that takes touches while shown.
+		public static NGUIFade Fade(GameObject root)
+		{
+			NGUIFade fade = Make.Obj<NGUIFade>("Fade", root);
+			fade.sprt = fade.gameObject.AddComponent<UI2DSprite>();
+			fade.sprt.enabled = false;
+			fade.sprt.alpha = 0;
+			fade.gameObject.AddComponent<Collider2D>().enabled = false;
+			fade.alpha = fade.gameObject.AddComponent<TweenAlpha>();
+			fade.alpha.enabled = false;
+			return fade;
+		}
+
 		static void Common()
 		{
 			Camera main = Make.Obj<Camera>("Main Camera");

@@ -78,10 +78,7 @@ namespace Player
 			Make.Set(ui, "joint", joint);
 			GameObject clear = Make.Obj("Clear", root, false);
 			ui.clear = new UIManager.Clear { obj = clear, btn = Tween<TweenAlpha>(Button("Clear_Btn", clear).gameObject) };
-			ui.fade = Make.Obj<NGUIFade>("Fade", root);
-			ui.fade.sprt = ui.fade.gameObject.AddComponent<UI2DSprite>();
-			ui.fade.gameObject.AddComponent<Collider2D>();
-			ui.fade.alpha = Tween<TweenAlpha>(ui.fade.gameObject);
+			ui.fade = Scenes.Fade(root);
 			ui.tk2d_collider = block.gameObject;
 			UILabel pr = Make.Obj<UILabel>("Ad_Label", tool.top);
 			TweenPosition scroll = pr.gameObject.AddComponent<TweenPosition>();	// plays from the start, as in a scene

@@ -16,14 +16,7 @@ namespace Player
 			title.actpackage = Make.Obj<ActPackage>("ActPackage", root, false);
 			title.escape = Make.Obj<AdEscapeBaner>("AdEscapeBaner", root);
 
-			// the fade: a clear, switched-off overlay sprite that takes touches while shown
-			NGUIFade fade = title.fade = Make.Obj<NGUIFade>("Fade", root);
-			fade.sprt = fade.gameObject.AddComponent<UI2DSprite>();
-			fade.sprt.enabled = false;
-			fade.sprt.alpha = 0;
-			fade.gameObject.AddComponent<Collider2D>().enabled = false;
-			fade.alpha = fade.gameObject.AddComponent<TweenAlpha>();
-			fade.alpha.enabled = false;
+			title.fade = Scenes.Fade(root);
 
 			// three comments waiting off the right edge to slide in
 			title.comment = new TweenPosition[3];
