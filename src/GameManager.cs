@@ -119,10 +119,14 @@ public class GameManager : MonoBehaviour {
 		clear.btn.ResetToBeginning();
 		clear.btn.PlayForward();
 		manager.btn.Clear_On();
+		// クリアを記録する(MyScore と ClearStageNN)
+		GameObject.Find( "/Master" ).SendMessage( "StageSave" );
 	}
 
 	public IEnumerator SceneMove( string where ){
 		yield return StartCoroutine( manager.ui.StageFadeOut() );
+		// 残る Master を外し、次のステージは自分の Master で答える
+		GameObject.Find( "/Master" ).SendMessage( "StageMove", where );
 		switch( where ){
 		case "title":
 			Application.LoadLevel( "Title" );

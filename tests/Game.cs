@@ -30,13 +30,14 @@ public class Game
 	public string Output => output.ToString();
 
 	// A stage after its fade-in, its intro read to the last line and closed.
-	public static Game Stage(string scene, float fadeIn = 3)
+	public static Game Stage(string scene, float fadeIn = 3) => new Game(scene).Intro(fadeIn);
+
+	public Game Intro(float fadeIn = 3)
 	{
-		var game = new Game(scene);
-		game.Run("wait " + fadeIn);
-		for (int i = 0; i < 10 && !GameObject.Find("Btn_Close").GetComponent<Collider2D>().enabled; i++) game.Run("BtnManager PreTapBtn");
-		game.Run("BtnManager PreBackBtn");
-		return game;
+		Run("wait " + fadeIn);
+		for (int i = 0; i < 10 && !GameObject.Find("Btn_Close").GetComponent<Collider2D>().enabled; i++) Run("BtnManager PreTapBtn");
+		Run("BtnManager PreBackBtn");
+		return this;
 	}
 
 	// The ten-key digits of the room.

@@ -12,7 +12,7 @@ public class PuzzleTests
 		=> string.Concat(taps.Split(' ').Select(t => t == "<" ? g.Run("BtnManager PreBackBtn") : g.Tap(t.TrimStart('+'), t[0] == '+')));
 
 	// The right code, its clear text read to the last line, back: the clear panel shows.
-	static void Clear(Game g, string code)
+	internal static void Clear(Game g, string code)
 	{
 		string shown = g.Code(code) + g.Run("wait 2");
 		for (int i = 0; i < 5 && !Game.Find<Collider2D>("Btn_Close").enabled; i++) shown += g.Run("BtnManager PreTapBtn");

@@ -25,22 +25,6 @@ public class SceneTests
 	static void Near(Vector3 want, Vector3 got) => Assert.True((want - got).magnitude < 1e-3f, want + " != " + got);
 
 	[Fact]
-	public void Master_SavesTheStageAndMovesOn()
-	{
-		var game = new Game("st08");
-		Assert.Contains("log: StageNo===8", game.Output);
-		game.Run("Master StageSave");
-		Assert.Equal(8, PlayerPrefs.GetInt("StageNo"));
-		Assert.Equal(8, PlayerPrefs.GetInt("MyScore"));
-		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage8"));
-		Assert.Contains("scene: st09", game.Run("Master SceneMove 2"));
-		// the stage left behind hands over to the new stage's Master
-		game.Run("Master StageMove next");
-		Assert.Equal(9, Game.Find<StageManager>("Master").StageNo);
-		Assert.Contains("scene: st10", game.Run("Master SceneMove 2"));
-	}
-
-	[Fact]
 	public void StageSave_MyScoreOnlyRises()
 	{
 		var game = new Game("st12");

@@ -169,13 +169,20 @@ public class TitleTests
 			game.Run("Review PreReport"));
 	}
 
+	// st07 and st08 cleared through the game: each clear is recorded, each stage answers with its
+	// own Master, and the tweet posts the best cleared stage.
 	[Fact]
-	public void Tweet_CarriesServerReplyToBestScore()
+	public void Tweet_CarriesServerReplyToBestClearedStage()
 	{
-		var game = new Game("Title");
-		PlayerPrefs.SetInt("MyScore", 12);
-		Assert.Equal("log: I escaped up to stage 12! #escape\nurl: https://twitter.com/intent/tweet?&text=I+escaped+up+to+stage+12%21+%23escape\n",
-			game.Run("TwitterBtn SendTwitterBtn", "wait 0.1"));
+		var game = Game.Stage("st07");
+		PuzzleTests.Clear(game, "2304");
+		Assert.Contains("scene: st08", game.Run("BtnManager GoClear", "wait 3"));
+		Assert.Equal(8, Host.Objects.Single(o => o.name == "Master").GetComponent<StageManager>().StageNo);
+		PuzzleTests.Clear(game.Intro(), "6981");
+		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage7"));
+		Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage8"));
+		Assert.Contains("log: I escaped up to stage 8! #escape\nurl: https://twitter.com/intent/tweet?&text=I+escaped+up+to+stage+8%21+%23escape\n",
+			game.Run("BtnManager PreMenuOpen", "TwitterBtn SendTwitterBtn", "wait 0.1"));
 	}
 
 	[Fact]
