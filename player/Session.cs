@@ -109,9 +109,9 @@ namespace Player
 			foreach (GameObject go in Host.Objects)
 			{
 				bool active = go.activeInHierarchy;
-				// the panels of the UI and the rooms of the stage
+				// the panels of the UI, the rooms of the stage and the hint's frame
 				string parent = go.transform.parent?.name;
-				if ((parent == "UI Root" || parent == "Stage") && panels.TryGetValue(go, out bool shown) && shown != go.activeSelf)
+				if ((parent == "UI Root" || parent == "Stage" || parent == "HintWebView") && panels.TryGetValue(go, out bool shown) && shown != go.activeSelf)
 					output.WriteLine((go.activeSelf ? "shown " : "hidden ") + go.name);
 				panels[go] = go.activeSelf;
 				foreach (UILabel label in go.GetComponents<UILabel>())

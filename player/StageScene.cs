@@ -119,6 +119,7 @@ namespace Player
 			HintWebView hint = Make.Obj<HintWebView>("HintWebView");
 			Make.Set(hint, "game", game);
 			Make.Set(hint, "frame", Make.Obj("HintWebView_Frame", hint.gameObject, false));
+			Make.Set(ui, "hint", hint);
 
 			// Gimmic: the stage's own objects (on screen, before the views) and the close-up views
 			// (off screen until UpscreenManager.Show moves one to the middle).

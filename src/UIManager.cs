@@ -59,6 +59,10 @@ public class UIManager : MonoBehaviour {
 	
 	public NGUIFade fade;
 
+	// このステージのヒント・答えのページ
+	[SerializeField]
+	private HintWebView hint;
+
 	// 色消し用Collider
 	public GameObject tk2d_collider;
 
@@ -174,9 +178,12 @@ public class UIManager : MonoBehaviour {
 		
 	}
 	public void HintOn(){
+		hint.Init( game.stage_num );
+		hint.Show();
 	}
 	
 	public void HintOff(){
+		hint.Hide();
 	}
 	
 	public IEnumerator StageFadeIn(){

@@ -192,23 +192,24 @@ public class StageTests
 
 	// Needs the server stand-in as the HTTP proxy.
 	[Fact]
-	public void HintShowsTheStagesHintPage()
+	public void HintButtonShowsThisStagesHintPage()
 	{
-		var game = Game.Stage("st07");
+		var game = Game.Stage("st08");
 		WebViewObject view = Game.Find<WebViewObject>("HintWebView");
-		game.Run("HintWebView Init 7", "HintWebView SelectShow 0");
+		game.Run("BtnManager PreHintOpen");
 		Assert.True(view.Visible && Game.Obj("HintWebView_Frame").activeSelf);
-		Assert.Contains("A hint for stage 7.", view.Text);
-		game.Run("HintWebView Hide");
+		Assert.EndsWith("stage=8&adenable=adoff&answer=off", view.Url);
+		Assert.Contains("A hint for stage 8.", view.Text);
+		game.Run("BtnManager PreHintClose");
 		Assert.False(view.Visible || Game.Obj("HintWebView_Frame").activeSelf);
 	}
 
 	[Fact]
 	public void FirstAnswerCostsAPointLaterOnesAreFreeNoneWithoutPoints()
 	{
-		var game = Game.Stage("st07");
+		var game = Game.Stage("st08");
 		WebViewObject view = Game.Find<WebViewObject>("HintWebView");
-		game.Run("HintWebView Init 7", "HintWebView SelectShow 1");
+		game.Run("BtnManager PreHintOpen", "BtnManager PreHintClose", "HintWebView SelectShow 1");
 		Assert.False(view.Visible);
 		Assert.EndsWith("answer=off", view.Url);
 		PlayerPrefs.SetInt("Point", 2);
@@ -216,9 +217,9 @@ public class StageTests
 		{
 			game.Run("HintWebView SelectShow 1");
 			Assert.True(view.Visible);
-			Assert.EndsWith("stage=7&adenable=adoff&answer=on", view.Url);
+			Assert.EndsWith("stage=8&adenable=adoff&answer=on", view.Url);
 			Assert.Equal(1, PlayerPrefs.GetInt("Point"));
-			game.Run("HintWebView Hide");
+			game.Run("BtnManager PreHintClose");
 			Assert.Equal("1", Game.Find<UIManager>("UIManager").menu.point.text);
 		}
 	}
