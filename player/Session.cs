@@ -115,7 +115,7 @@ namespace Player
 					output.WriteLine((go.activeSelf ? "shown " : "hidden ") + go.name);
 				panels[go] = go.activeSelf;
 				foreach (UILabel label in go.GetComponents<UILabel>())
-					if (!active || !label.enabled || label.color.a <= 0) labels.Remove(label);
+					if (!active || !label.enabled || label.finalAlpha <= 0) labels.Remove(label);
 					else if (!labels.TryGetValue(label, out string was) || was != label.text)
 					{
 						labels[label] = label.text;

@@ -16,7 +16,7 @@ namespace Player
 		// What a stage field's type does not tell.
 		static readonly Dictionary<string, string> special = new Dictionary<string, string> {
 			["folder"] = "inactive", ["st21_line"] = "inactive", ["AnswerText"] = "inactive",
-			["st18_tags"] = "drag", ["st19_hint"] = "scrub", ["up_pounchi"] = "animation" };
+			["st18_tags"] = "drag", ["st19_hint"] = "scrub", ["up_pounchi"] = "animation", ["screen_sprt"] = "blank" };
 
 		public static void Build(int stage)
 		{
@@ -81,7 +81,7 @@ namespace Player
 			ui.fade = Scenes.Fade(root);
 			ui.tk2d_collider = block.gameObject;
 			UILabel pr = Make.Obj<UILabel>("Ad_Label", tool.top);
-			TweenPosition scroll = pr.gameObject.AddComponent<TweenPosition>();	// plays from the start, as in a scene
+			TweenPosition scroll = Tween<TweenPosition>(pr.gameObject);
 			scroll.duration = 10;
 			EventDelegate.Add(scroll.onFinished, ui.PR_Change);
 
@@ -107,7 +107,7 @@ namespace Player
 			Make.Set(up, "game", game);
 			game.manager = new GameManager.Manager { ui = ui, upscreen = up, item = item, btn = btn, screen = screen,
 				serifu = serifu, character = character };
-			CommentManager comments = Make.Obj<CommentManager>("Comment_Manager", root);
+			CommentManager comments = Make.Obj<CommentManager>("Comment_Manager", tool.comment_sprt.gameObject);
 			Make.Set(comments, "stage", Make.Asset<Comments>(data.GetProperty("comments")));
 			Make.Set(comments, "common", Make.Asset<Comments>(Make.Data("common.json")));
 			CommentData prefab = Make.Obj<CommentData>("Comment");
@@ -135,6 +135,7 @@ namespace Player
 				if (sprites.TryGetProperty(f.Name, out JsonElement list))
 				{
 					SpriteManager sm = Make.Sprites(go, Strings(list));
+					if (how == "blank") go.GetComponent<SpriteRenderer>().sprite = null;	// shows nothing until a Change
 					if (f.FieldType == typeof(SpriteManager)) value = sm;
 				}
 				else if (f.FieldType == typeof(GameObject) || f.FieldType == typeof(TweenAlpha)) go.AddComponent<SpriteRenderer>();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using GameExtension;
 
 /// <summary>
@@ -22,8 +21,6 @@ public class CommentManager : MonoBehaviour {
 	private const int LANE_NUM = 4;
 	private int lane;
 
-	private List<CommentData> list = new List<CommentData>();
-
 	// num: 呼び出し元のステージ番号(ステージ固有は 0)
 	public void Create( string name, int num, string mode ){
 		Comments table = mode == "stage" ? stage : common;
@@ -39,13 +36,11 @@ public class CommentManager : MonoBehaviour {
 			CommentData comment = obj.GetComponent<CommentData>();
 			comment.SetParameter( param );
 			comment.TweenPlay();
-			list.Add( comment );
 		}
 	}
 
 	// 流れ終わったコメントを消す
 	public void Finished( CommentData data ){
-		list.Remove( data );
 		Destroy( data.gameObject );
 	}
 }

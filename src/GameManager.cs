@@ -46,6 +46,8 @@ public class GameManager : MonoBehaviour {
 
 	protected virtual IEnumerator Start(){
 		manager.ui.InitSetting();
+		// 最初の PR をすぐ出す(以後はバナーの流れ終わりごと)
+		manager.ui.PR_Change();
 		manager.ui.ActiveFalse();
 		manager.upscreen.InitSetting();
 		// フェードインが終わるまで待つ(ステージはこの後に答えを入れる)

@@ -34,6 +34,7 @@ public class Swipe : MonoBehaviour
 						case TouchPhase.Began:
 						cont_flg = true;
 						start_pos = t.position;
+						direction_pos = Vector2.zero;
 	                    break;
 		 
 			            case TouchPhase.Moved:

@@ -107,6 +107,7 @@ public class PuzzleTests
 	public void St15_TvShowsFourFrames()
 	{
 		var g = Game.Stage("st15");
+		Assert.Null(Game.Obj("screen_sprt").GetComponent<SpriteRenderer>().sprite);	// blank until the TV is tapped
 		Play(g, "+Bg04_Tv");
 		string frames = "";
 		for (int i = 0; i < 4; i++, g.Run("wait 1")) frames += Sprite("screen_sprt")[^1];

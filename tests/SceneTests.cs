@@ -167,10 +167,12 @@ public class SceneTests
 	public void Swipe_LargerAxisDecides_TieLogsNothing()
 	{
 		var game = new Game("StageSelect");
-		foreach (var (x, y, flick) in new[] { (700, 1000, "Right"), (400, 1000, "Left"), (560, 1200, "Up"), (520, 700, "Down"), (640, 1060, null) })
+		foreach (var (x, y, flick) in new[] { (640, 1060, null), (700, 1000, "Right"), (400, 1000, "Left"), (560, 1200, "Up"), (520, 700, "Down") })
 		{
 			string log = game.Run("touch began 540 960", $"touch moved {x} {y}", $"touch ended {x} {y}");
 			Assert.Equal(flick == null ? "" : "log: Flick : " + flick, log.Trim());
 		}
+		// a tap after the swipe has no movement of its own
+		Assert.Equal("", game.Run("touch began 540 960", "touch ended 540 960").Trim());
 	}
 }

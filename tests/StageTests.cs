@@ -183,8 +183,10 @@ public class StageTests
 		game.Run("BtnManager PreMenuOpen", "BtnManager PreTglComment");
 		Assert.Empty(ads.Banners);
 		Assert.Equal(("tool_btn_comment_on", 0f), (ui.tool.btn_comment.spriteName, ui.tool.comment_sprt.color.a));
+		Assert.DoesNotContain("Comment_Label", game.Tap("Bg02_Mirror"));	// comments switched off
 		game.Run("BtnManager PreTglComment");
 		Assert.Equal(("tool_btn_comment_off", 1f), (ui.tool.btn_comment.spriteName, ui.tool.comment_sprt.color.a));
+		Assert.Contains("label Comment_Label: (Bg02_Mirror comment)", game.Tap("Bg02_Mirror"));
 		Assert.Contains("shown Koukoku_Base", game.Run("BtnManager koukoku_show"));
 		Assert.Contains("hidden Koukoku_Base", game.Run("BtnManager koukoku_close"));
 		Assert.False(ui.tk2d_collider.activeSelf);
@@ -257,12 +259,11 @@ public class StageTests
 			PlayerPrefs.SetString("pr_text_" + i, "PR " + i);
 			PlayerPrefs.SetString("pr_url_" + i, "http://pr.example/" + i);
 		}
-		Retry(game);
-		Assert.Contains("label Ad_Label: PR 1", game.Run("wait 10.1"));	// the banner's first scroll ended
-		Assert.Contains("label Ad_Label: PR 2", game.Run("wait 10"));
+		Assert.Contains("label Ad_Label: PR 1", game.Run("BtnManager GoRetry", "wait 2.1"));	// at the stage's start
+		Assert.Contains("url: http://pr.example/1", game.Run("UIManager PR_Link"));
+		Assert.Contains("label Ad_Label: PR 2", game.Run("wait 10"));	// the banner's first scroll ended
 		Assert.Contains("url: http://pr.example/2", game.Run("UIManager PR_Link"));
 		Assert.Contains("label Ad_Label: PR 3", game.Run("UIManager PR_Change"));
 		Assert.Contains("label Ad_Label: PR 1", game.Run("UIManager PR_Change"));
-		Assert.Contains("url: http://pr.example/1", game.Run("UIManager PR_Link"));
 	}
 }

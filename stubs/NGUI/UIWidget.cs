@@ -18,6 +18,17 @@ public class UIWidget : MonoBehaviour
 		set { Color c = color; c.a = value; color = c; }
 	}
 
+	// The alpha it shows with: its own times that of the widget it sits in, as NGUI's finalAlpha.
+	public float finalAlpha
+	{
+		get
+		{
+			for (Transform t = transform.parent; t != null; t = t.parent)
+				if (t.GetComponent<UIWidget>() is UIWidget holder) return alpha * holder.finalAlpha;
+			return alpha;
+		}
+	}
+
 	// A plain widget has no source size to take, so it keeps its own; UILabel sizes to its text.
 	public virtual void MakePixelPerfect() { }
 }
