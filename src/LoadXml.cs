@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using System;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Runs once per scene load from Awake; fetches the remote settings document unless the last fetch
@@ -25,9 +26,9 @@ public class LoadXml : MonoBehaviour {
 
 		//更新しなくていいかどうかをチェックcompare==0なら今
 		DateTime dtNow =DateTime.Now;
-		// The default value lies far in the past, so a first launch always fetches. Parse reads
-		// the stored text with the current culture, matching dtNow.ToString() below.
-		DateTime dtOld = DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00"));
+		// The default value lies far in the past, so a first launch always fetches. The stored text
+		// is written and read in the invariant culture, so a change of the device locale keeps it readable.
+		DateTime dtOld = DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00"), CultureInfo.InvariantCulture);
 		// updateRag is added to now, so a negative value looks back that many minutes. With -1, a
 		// fetch at 12:00 blocks until 12:01; zero or positive values make compare never negative,
 		// so every launch fetches.
@@ -45,7 +46,7 @@ public class LoadXml : MonoBehaviour {
 		DebugEx.XMLLog("LoadXml:start update");
 
 		//Updateしたら時刻を書き換える
-		PlayerPrefs.SetString("getSettingXmlTime", dtNow.ToString());
+		PlayerPrefs.SetString("getSettingXmlTime", dtNow.ToString(CultureInfo.InvariantCulture));
 
 		try{
 			// Load fetches synchronously from the URL, so Awake blocks until the response arrives

@@ -210,6 +210,8 @@ public class ManagerSt25 : GameManager
     IEnumerator EndingPart()
     {
         UpscreenManager up = manager.upscreen;
+        // Clearing clear_flg at once keeps back presses during the waits from restarting EndingPart.
+        clear_flg = false;
         ed_01.Change("ed_bg_01");
         ed_02.Change("ed_bg_02");
 
@@ -225,9 +227,7 @@ public class ManagerSt25 : GameManager
         manager.ui.Screen_Lock(false);
         yield return new WaitForSeconds(1);
 
-        // Clearing clear_flg keeps later back presses from restarting EndingPart.
         clear_flg2 = true;
-        clear_flg = false;
 
         up.Show("TextUp", "TextUp");
 

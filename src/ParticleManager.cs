@@ -61,10 +61,10 @@ public class ParticleManager : MonoBehaviour {
 			ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startColor = new Color( 0.1f, 0.5f, 0.1f);
 			ParticleObj[ParticleOnCnt-1].transform.parent = ParticleCamera.transform;
 			// The name index runs 1 to 10 and then wraps, so at most ten effect names are in use
-			// at once. Destroy then finds the clone by this name.
+			// at once. Each clone is destroyed itself, as an older clone may still hold its name.
 			ParticleObj[ParticleOnCnt-1].name = "TouchEffect"+ParticleOnCnt;    
 			ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().Play();
-			Destroy(GameObject.Find("TouchEffect"+ParticleOnCnt), ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startLifetime);
+			Destroy(ParticleObj[ParticleOnCnt-1], ParticleObj[ParticleOnCnt-1].GetComponent<ParticleSystem>().startLifetime);
 			if(ParticleOnCnt==10)
 			{
 				ParticleOnCnt=0;

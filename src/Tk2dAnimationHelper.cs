@@ -14,7 +14,7 @@ public class Tk2dAnimationHelper : MonoBehaviour
   private void Start ()
   {
     scale = sprite.scale;
-    rotation = sprite.scale;
+    rotation = sprite.transform.localEulerAngles;
     color = sprite.color;
   }
 

@@ -94,7 +94,7 @@ public class UpscreenManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// back defaults to prev_up. state does not change and prev_up is not updated here.
+	/// back defaults to prev_up. state does not change: show takes the current level's place.
 	/// </summary>
 	public void Change( string show, string back = "non" ){
 		if( back == "non" ){
@@ -103,7 +103,8 @@ public class UpscreenManager : MonoBehaviour {
 		
 		GimmicHide( back );
 		now_up = show;
-		multi_up[state] = show;
+		prev_up = show;
+		multi_up[state-1] = show;
 
 		GimmicShow( show );
 		

@@ -172,7 +172,7 @@ public class PuzzleTests
 		Play(g, "St25_Input_Check <");
 		Assert.Equal("st25_up_screen", Sprite("st25_screen"));
 		Assert.Equal("(Bg07_PC 2)", Label());
-		string shown = g.Code("2410") + g.Run("wait 2", "BtnManager PreTapBtn", "BtnManager PreBackBtn", "wait 3.5");
+		string shown = g.Code("2410") + g.Run("wait 2", "BtnManager PreTapBtn", "BtnManager PreBackBtn", "wait 0.5", "BtnManager PreBackBtn", "wait 3");
 		Assert.DoesNotContain("shown Clear", shown);
 		Assert.True(Game.Obj("Bg03").activeSelf);
 		Assert.Equal("ed_bg_01", Sprite("ed_01"));

@@ -156,11 +156,15 @@ public class SceneTests
 	{
 		var game = new Game("StageSelect");
 		Transform cam = Obj("ParticleCamera").transform;
+		((GameObject)Resources.Load("TouchEffect")).GetComponent<ParticleSystem>().startLifetime = 2;
 		game.Run("touch began 540 960", "touch moved 540 960", "touch moved 540 960");
 		Assert.Equal(1, cam.childCount);
 		for (int i = 3; i < 32; i++) game.Run("touch moved 540 960");
 		// counts 3, 6 .. 18, then 20 wraps to 1: spawns on events 1, 4 .. 16, 20, 23 .. 32
 		Assert.Equal(new[] { "TouchEffect10", "TouchEffect1" }, cam.Cast<Transform>().TakeLast(2).Select(t => t.name));
+		// each effect goes when its lifetime is over, the newer of two same-named ones too
+		game.Run("wait 2.1");
+		Assert.Equal(0, cam.childCount);
 	}
 
 	[Fact]

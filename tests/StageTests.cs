@@ -82,6 +82,11 @@ public class StageTests
 		Assert.Contains("up: Bg07_Photoframe", back);
 		Assert.Contains("label Serifu_Label: (St07_Photos)", back);
 		Assert.NotEqual(3.2f, Game.Obj("St07_Photo_01").transform.position.x);
+		// a view changed in place is the one the back button returns to
+		game.Run("UpscreenManager Change St07_Photo_01");
+		game.Tap("St07_Photo_02", true);
+		Assert.NotEqual(3.2f, Game.Obj("St07_Photo_01").transform.position.x);
+		Assert.Contains("up: St07_Photo_01", game.Run("BtnManager PreBackBtn"));
 		Assert.Contains("up: Bg07_PC", game.Run("BtnManager PreBackBtn"));
 		Assert.Contains("up: closed", game.Run("BtnManager PreBackBtn"));
 		Assert.Contains("label Comment_Label: (Bg02_Mirror comment)", game.Tap("Bg02_Mirror", true));

@@ -1,6 +1,7 @@
 // Jobs 1-8: the title scene (start, buttons, settings download, language, review, tweet, sound)
 // and the opening. LoadXml, Review and the tweet reach the server stand-in (http_proxy, see .ci/run).
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -97,9 +98,21 @@ public class TitleTests
 		Assert.Equal("kept", PlayerPrefs.GetString("adenable"));
 
 		// updateRag (one minute) over: fetched again
-		PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.AddMinutes(-2).ToString());
+		PlayerPrefs.SetString("getSettingXmlTime", DateTime.Now.AddMinutes(-2).ToString(CultureInfo.InvariantCulture));
 		Assert.Contains("log: LoadXml:start update", Reload(game));
 		Assert.Equal("adoff", PlayerPrefs.GetString("adenable"));
+
+		// the device locale changes between launches: the time stored in the first still reads
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+			PlayerPrefs.SetString("getSettingXmlTime", "01/01/2000 00:00:00");
+			Assert.Contains("log: LoadXml:start update", Reload(game));
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Assert.Contains("log: LoadXml:dont update", Reload(game));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

@@ -118,7 +118,7 @@ namespace GameExtension
 			this.tween_pos.ResetToBeginning();
 		}
 
-		public void TweenPos(float height, float widht)
+		public void TweenPos(float height, float width)
         {
             this.tween_pos.from = new Vector3(width,height,0);
             this.tween_pos.to = new Vector3(width * -1, height, 0);

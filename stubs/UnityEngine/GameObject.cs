@@ -122,6 +122,7 @@ namespace UnityEngine
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
+		public Vector3 localEulerAngles { get; set; }
 		public Vector3 position
 		{
 			get => parentT == null ? localPosition : parentT.position + localPosition;
