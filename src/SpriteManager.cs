@@ -3,14 +3,14 @@ using UnityEngine;
 public class SpriteManager : MonoBehaviour
 {
 	public Sprite[] sprite ;
-	private string[] name;
+	private string[] names;
 
 	private void Awake(){
 		// Names are cached once here, and Change compares against this cache rather than the
 		// sprites.
-		name = new string[sprite.Length];
+		names = new string[sprite.Length];
 		for( int i = 0; i < sprite.Length; i++ ){
-			name[i] = sprite[i].name;
+			names[i] = sprite[i].name;
 		}
 	}
 	
@@ -19,7 +19,7 @@ public class SpriteManager : MonoBehaviour
 	/// </summary>
 	public void Change( string spritename ){
 		for( int i = 0; i < sprite.Length; i ++ ){
-			if( name[i] == spritename ){
+			if( names[i] == spritename ){
 				GetComponent<SpriteRenderer>().sprite = sprite[i];
 				return;
 			}
