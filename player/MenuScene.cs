@@ -42,8 +42,7 @@ namespace Player
 			Make.Obj<ToolBarManager>("ToolBarManager");
 			Make.Obj<UiToolBarManager>("UiToolBarManager");
 			tk2dSprite footer = Sprite("FooterBannerBase", null, Vector3.zero);
-			footer.untrimmedSize = new Vector3(5.4f, 0.84f, 0);
-			footer.gameObject.AddComponent<Renderer>().size = footer.untrimmedSize;
+			footer.gameObject.AddComponent<Renderer>().size = new Vector3(5.4f, 0.84f, 0);
 			menu.AdHeaderBanner = Sprite("HeaderBannerBase", null, Vector3.zero).gameObject;
 			Make.Obj("TopToolbar");
 			Make.Obj("BottomToolbar", Anchor("BottomToolbarAnchor"));

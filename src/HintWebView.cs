@@ -97,11 +97,11 @@ public class HintWebView : MonoBehaviour
             isinit = true;
             webviewobj.SetMargins(0, 100, 0, 0);
         }
-        catch (System.Exception ex)
+        catch (System.Exception)
         {
         }
       }
-      catch (System.Exception ex)
+      catch (System.Exception)
       {
       }
     }

@@ -18,9 +18,7 @@ public class LoadXml : MonoBehaviour {
 	}
 
 	private void LoadingXml(){
-		string XMLFile = string.Empty;
-
-		XMLFile = "init_and.php";
+		string XMLFile = "init_and.php";
 		
 		string XMLFilePath =PublicMethod.StringBuild(ServerExamination.BaseURL,XMLFile,"?version=","103");
 
@@ -215,9 +213,8 @@ public class LoadXml : MonoBehaviour {
 		if(!string.IsNullOrEmpty(err)){
 			Debug.LogError(err);
 		}
-		string temp = string.Empty;
 		// Both lineurl and reviewurl fall back to the same link.
-		temp = "https://goo.gl/rHvuzf";
+		string temp = "https://goo.gl/rHvuzf";
 		if( ! PlayerPrefs.HasKey ("lineurl") ) {
 			PlayerPrefs.SetString ("lineurl", temp );
 		}

@@ -33,8 +33,6 @@ public class Scrub : MonoBehaviour {
 
     private void ScrubAction()
     {
-        float speed = 0;
-        speed += Time.deltaTime;
         SpriteRenderer this_sp = this.GetComponent<SpriteRenderer>();
 
         // Drags under 50 pixels on both axes change nothing. Horizontal is tested before vertical.

@@ -11,10 +11,6 @@ public class ToolBarManager : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		// 配置位置変更用調査
-		int ToolPos = PlayerPrefs.GetInt("toolpos", 0);
-		int CursorPos = PlayerPrefs.GetInt("cursorpos", 0);
-		
 		FooterBannerBase = GameObject.Find("FooterBannerBase");
 		HeaderBannerBase = GameObject.Find("HeaderBannerBase");
 		
@@ -27,9 +23,6 @@ public class ToolBarManager : MonoBehaviour
 		Vector3 pa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
 		HeaderBannerBase.transform.position = new Vector3(pa.x,pa.y,0);
 		
-		// apa and paa are computed but never read.
-		Vector3 apa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
-		Vector3 paa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
 		Debug.Log (FooterBannerBase.transform.localPosition);
 		
 	}

@@ -26,7 +26,6 @@ public class UiToolBarManager : MonoBehaviour
 		// its final placement.
 		Vector3 ap = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
 		FooterBannerBase.transform.position = new Vector3(ap.x,ap.y,FooterBannerBase.transform.position.z);
-		Vector3 apa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio"),0));
 		// Each bar is lifted by the footer's height so it sits above the banner. The saved toolpos
 		// or cursorpos value then adds an extra offset.
 		BottomToolBarAnchor.pixelOffset.y=FooterBannerBase.GetComponent<Renderer>().bounds.max.y-FooterBannerBase.GetComponent<Renderer>().bounds.min.y + ToolPos;

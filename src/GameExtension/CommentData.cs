@@ -103,7 +103,6 @@ namespace GameExtension
 			// this.
 			this.tween_pos.from = LocalPosition;
 			this.tween_pos.to = to_vec3;
-		    this.tween_pos.duration = parameter.duration;
 			// This runs after text and size are set so the label is sized to the new content.
 			this.text_label.MakePixelPerfect();
 		}

@@ -1,5 +1,5 @@
 // Stand-in for 2D Toolkit's tk2dSprite: a sprite that shows one name of its collection (filled by
-// the host), with scale, colour and untrimmed bounds.
+// the host), with scale and colour.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public class tk2dSprite : MonoBehaviour
 	public string spriteName;								// the one it shows
 	public Vector3 scale = Vector3.one;
 	public Color color = Color.white;
-	public Vector3 untrimmedSize;							// size of GetUntrimmedBounds
 
 	public void SetSprite(string name)
 	{
@@ -18,6 +17,4 @@ public class tk2dSprite : MonoBehaviour
 		else
 			Debug.LogError("tk2dSprite " + this.name + ": no sprite named " + name);
 	}
-
-	public Bounds GetUntrimmedBounds() { return new Bounds(Vector3.zero, untrimmedSize); }
 }
