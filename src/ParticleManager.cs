@@ -51,9 +51,9 @@ public class ParticleManager : MonoBehaviour {
 			ParticleObj[ParticleOnCnt-1] = (GameObject) Resources.Load("TouchEffect");
 			ParticleObj[ParticleOnCnt-1].GetComponent<Renderer>().sortingOrder = 1;
 				
-				Vector3 ap = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, -50));
+				Vector3 TouchPoint = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, -50));
 			
-				ParticleObj[ParticleOnCnt-1].transform.position = new Vector3(ap.x,ap.y,-50);
+				ParticleObj[ParticleOnCnt-1].transform.position = new Vector3(TouchPoint.x,TouchPoint.y,-50);
 			
 			
 			ParticleObj[ParticleOnCnt-1] = Instantiate(ParticleObj[ParticleOnCnt-1]) as GameObject;

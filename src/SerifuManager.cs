@@ -124,8 +124,8 @@ public class SerifuManager : MonoBehaviour {
 			Ret = data.param[num].eve;
 		}
 		catch( System.Exception e ){
-			string S = string.Format("指定したイベントがありません！！！！！！\n{0}", e.Message );
-			Debug.Log( S );
+			string message = string.Format("指定したイベントがありません！！！！！！\n{0}", e.Message );
+			Debug.Log( message );
 		}
 		return Ret;
 	}

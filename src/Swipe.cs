@@ -23,11 +23,11 @@ public class Swipe : MonoBehaviour
 		if (Input.touchCount == 1)
 		{
 		    Touch t = Input.GetTouch(0);
-			Ray r = Camera.main.ScreenPointToRay(t.position);
-			RaycastHit ray;
-			if (Physics.Raycast (r, out ray, Mathf.Infinity))
+			Ray ray = Camera.main.ScreenPointToRay(t.position);
+			RaycastHit hit;
+			if (Physics.Raycast (ray, out hit, Mathf.Infinity))
 			{
-				if(ray.collider.tag == "Touch")
+				if(hit.collider.tag == "Touch")
 				{
 					switch(t.phase)
 					{

@@ -16,12 +16,12 @@ public class ToolBarManager : MonoBehaviour
 		
 		// Screen point (width/2, 0) is the bottom-centre of the screen. The footer is pinned there
 		// while keeping its own depth.
-		Vector3 ap = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
-		FooterBannerBase.transform.position = new Vector3(ap.x,ap.y,FooterBannerBase.transform.position.z);
+		Vector3 BottomCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
+		FooterBannerBase.transform.position = new Vector3(BottomCenter.x,BottomCenter.y,FooterBannerBase.transform.position.z);
 		
 		// Screen point (width/2, height) is the top-centre. The header's z is forced to 0.
-		Vector3 pa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
-		HeaderBannerBase.transform.position = new Vector3(pa.x,pa.y,0);
+		Vector3 TopCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
+		HeaderBannerBase.transform.position = new Vector3(TopCenter.x,TopCenter.y,0);
 		
 		Debug.Log (FooterBannerBase.transform.localPosition);
 		

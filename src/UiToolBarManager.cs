@@ -24,15 +24,15 @@ public class UiToolBarManager : MonoBehaviour
 		BottomCursorBarAnchor = GameObject.Find("BottomCursorbarAnchor").GetComponent<UIAnchor>();
 		// The footer banner is pinned to bottom-centre first, so the bounds read below come from
 		// its final placement.
-		Vector3 ap = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
-		FooterBannerBase.transform.position = new Vector3(ap.x,ap.y,FooterBannerBase.transform.position.z);
+		Vector3 BottomCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,0,0));
+		FooterBannerBase.transform.position = new Vector3(BottomCenter.x,BottomCenter.y,FooterBannerBase.transform.position.z);
 		// Each bar is lifted by the footer's height so it sits above the banner. The saved toolpos
 		// or cursorpos value then adds an extra offset.
 		BottomToolBarAnchor.pixelOffset.y=FooterBannerBase.GetComponent<Renderer>().bounds.max.y-FooterBannerBase.GetComponent<Renderer>().bounds.min.y + ToolPos;
 		BottomCursorBarAnchor.pixelOffset.y=FooterBannerBase.GetComponent<Renderer>().bounds.max.y-FooterBannerBase.GetComponent<Renderer>().bounds.min.y + CursorPos;
-		Vector3 paa = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
+		Vector3 TopCenter = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f,Screen.height,0));
 		// The top toolbar is pinned to top-centre and keeps its own depth.
-		TopToolBar.transform.position = new Vector3(paa.x,paa.y,TopToolBar.transform.position.z);
+		TopToolBar.transform.position = new Vector3(TopCenter.x,TopCenter.y,TopToolBar.transform.position.z);
 		
 		Debug.Log (FooterBannerBase.transform.localPosition);
 	
