@@ -46,16 +46,16 @@ public class SerifuManager : MonoBehaviour {
 	/// on a later frame rather than inside this call.
 	/// </summary>
 	public void TextChange ( int num = 0 ) {
-		UIManager.Tool ui = game.manager.ui.tool;
+		UIManager.Tool tool = game.manager.ui.tool;
 		
-		ui.btn_tap.GetComponent<UISprite>().enabled = false;
-		ui.upscreen_close.GetComponent<UISprite>().enabled = false;
+		tool.btn_tap.GetComponent<UISprite>().enabled = false;
+		tool.upscreen_close.GetComponent<UISprite>().enabled = false;
 		
-		ui.btn_tap.GetComponent<Collider2D>().enabled = false;
-		ui.upscreen_close.GetComponent<Collider2D>().enabled = false;
+		tool.btn_tap.GetComponent<Collider2D>().enabled = false;
+		tool.upscreen_close.GetComponent<Collider2D>().enabled = false;
 		
-		ui.sign[2].SetActive(false);
-		ui.sign[3].SetActive(false);
+		tool.sign[2].SetActive(false);
+		tool.sign[3].SetActive(false);
 		
 		if( num != 0 ){
 			text_cnt = num;
@@ -77,17 +77,17 @@ public class SerifuManager : MonoBehaviour {
 	}
 	
 	private void InvokeTapShow(){
-		UIManager.Tool ui = game.manager.ui.tool;
-		ui.btn_tap.GetComponent<UISprite>().enabled = true;
-		ui.btn_tap.GetComponent<Collider2D>().enabled = true;
-		ui.sign[2].SetActive(true);
+		UIManager.Tool tool = game.manager.ui.tool;
+		tool.btn_tap.GetComponent<UISprite>().enabled = true;
+		tool.btn_tap.GetComponent<Collider2D>().enabled = true;
+		tool.sign[2].SetActive(true);
 	}
 	
 	private void InvokeCloseShow(){
-		UIManager.Tool ui = game.manager.ui.tool;
-		ui.upscreen_close.GetComponent<UISprite>().enabled = true;
-		ui.upscreen_close.GetComponent<Collider2D>().enabled = true;
-		ui.sign[3].SetActive(true);
+		UIManager.Tool tool = game.manager.ui.tool;
+		tool.upscreen_close.GetComponent<UISprite>().enabled = true;
+		tool.upscreen_close.GetComponent<Collider2D>().enabled = true;
+		tool.sign[3].SetActive(true);
 	}
 	
 	private void TextProcessing( int num ){

@@ -40,7 +40,7 @@ public class UpscreenManager : MonoBehaviour {
 	// アップ発生メソッド
     public void Show( string UpScreenName , string Situation = "Upscreen" )
 	{
-		UIManager.Tool ui = game.manager.ui.tool;
+		UIManager.Tool tool = game.manager.ui.tool;
 		
 		// Only the first Show from the closed state swaps the banner, shows the close button and
 		// locks the move buttons. Later calls just stack.
@@ -48,15 +48,15 @@ public class UpscreenManager : MonoBehaviour {
 			Singleton<AdManager>.Instance.BannerHide("下段バナー");
 			Singleton<AdManager>.Instance.BannerShow("下段バナーUP");
 			
-			ui.upscreen_close.GetComponent<Collider2D>().enabled = true;
-			ui.sign[3].SetActive( true );
+			tool.upscreen_close.GetComponent<Collider2D>().enabled = true;
+			tool.sign[3].SetActive( true );
 
-			ui.move[0].GetComponent<Collider2D>().enabled = false;
-			ui.move[1].GetComponent<Collider2D>().enabled = false;
-			ui.sign[0].SetActive( false );
-			ui.sign[1].SetActive( false );
+			tool.move[0].GetComponent<Collider2D>().enabled = false;
+			tool.move[1].GetComponent<Collider2D>().enabled = false;
+			tool.sign[0].SetActive( false );
+			tool.sign[1].SetActive( false );
 			
-			ui.serifu_frame.SetActive( true );
+			tool.serifu_frame.SetActive( true );
 		}
 		
         // Once state reaches max, Show does nothing at all, not even the sound or dialogue.
@@ -140,7 +140,7 @@ public class UpscreenManager : MonoBehaviour {
 	
 	public void Close(){
 		
-		UIManager.Tool ui = game.manager.ui.tool;
+		UIManager.Tool tool = game.manager.ui.tool;
 		
 		// Reverses the banner swap done by the first Show.
 		Singleton<AdManager>.Instance.BannerHide("下段バナーUP");
@@ -148,11 +148,11 @@ public class UpscreenManager : MonoBehaviour {
 
 		MoveBtnShow();
 		
-		ui.upscreen_close.GetComponent<Collider2D>().enabled = false;
-		ui.sign[3].SetActive( false );
+		tool.upscreen_close.GetComponent<Collider2D>().enabled = false;
+		tool.sign[3].SetActive( false );
 		
 		// セリフウィンドウを消す
-		ui.serifu_frame.SetActive( false );
+		tool.serifu_frame.SetActive( false );
 		
 		GimmicHide( prev_up );
 		
@@ -197,14 +197,14 @@ public class UpscreenManager : MonoBehaviour {
 	
 	
     private void MoveBtnShow(){
-		UIManager.Tool ui = game.manager.ui.tool;
+		UIManager.Tool tool = game.manager.ui.tool;
 		
 		// ボタンのコライダを戻す
-        ui.move[0].GetComponent<Collider2D>().enabled = true;
-        ui.move[1].GetComponent<Collider2D>().enabled = true;
+        tool.move[0].GetComponent<Collider2D>().enabled = true;
+        tool.move[1].GetComponent<Collider2D>().enabled = true;
 		
-		ui.sign[0].SetActive( true );
-		ui.sign[1].SetActive( true );
+		tool.sign[0].SetActive( true );
+		tool.sign[1].SetActive( true );
 	}
 	
     public void SetUpscreen()
