@@ -39,8 +39,6 @@ namespace UnityEngine
 			return null;
 		}
 		public void StopCoroutine(string methodName) => Host.StopRoutines(c => c.owner == this && c.name == methodName);
-		public void StopCoroutine(IEnumerator routine) => Host.StopRoutines(c => c.owner == this && c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Host.StopRoutines(c => c == routine);
 		public void StopAllCoroutines() => Host.StopRoutines(c => c.owner == this);
 
 		public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
@@ -58,7 +56,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string name;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal object wait;

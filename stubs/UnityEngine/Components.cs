@@ -5,7 +5,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 9.6f;
-		public bool orthographic = true;
 
 		// The first enabled Camera on an active object tagged "MainCamera".
 		public static Camera main
@@ -43,9 +42,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
 	}
 
 	public class Collider : Component
@@ -80,7 +76,7 @@ namespace UnityEngine
 				}
 			}
 			if (best == null || bestZ - ray.origin.z > maxDistance) return false;
-			hitInfo = new RaycastHit { collider = best, point = new Vector3(ray.origin.x, ray.origin.y, bestZ), distance = bestZ - ray.origin.z };
+			hitInfo = new RaycastHit { collider = best };
 			return true;
 		}
 	}

@@ -125,7 +125,6 @@ namespace UnityEngine
 			pressed = null;
 			if (was != null) was.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 		}
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		// ---- assets ----
 
@@ -248,7 +247,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, name = name, root = routine };
+			var c = new Coroutine { owner = owner, name = name };
 			c.stack.Push(routine);
 			routines.Add(c);
 			Step(c);

@@ -51,7 +51,6 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		public static Object Load(string path) => assets.TryGetValue(path, out Object o) ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

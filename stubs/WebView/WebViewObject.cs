@@ -5,13 +5,12 @@ using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
 {
-	public System.Action<string> Callback;	// what the page's script would call
 	public string Url;
 	public string Text;						// the page, once loaded
 	public int[] Margins;					// left, top, right, bottom
 	public bool Visible;
 
-	public void Init(System.Action<string> cb) { Callback = cb; }
+	public void Init(System.Action<string> cb) { }	// no page script calls back here
 
 	public void LoadURLWithData(string url)
 	{
