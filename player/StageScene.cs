@@ -21,6 +21,7 @@ namespace Player
 		public static void Build(int stage)
 		{
 			JsonElement data = Make.Data("st" + stage.ToString("00") + ".json"), sprites = data.GetProperty("sprites");
+			JsonElement cmn = Make.Data("cmn.json"), items = Make.Data("item.json");
 			Type type = typeof(GameManager).Assembly.GetType(stage == 26 ? "Ending" : "ManagerSt" + stage.ToString("00"));
 			var game = (GameManager)Make.Obj("Manager").AddComponent(type);
 			Make.Obj<StageManager>("Master");
@@ -95,8 +96,8 @@ namespace Player
 			SerifuManager serifu = Make.Obj<SerifuManager>("SerifuManager");
 			Make.Set(serifu, "game", game);
 			Make.Set(serifu, "serifu_label", tool.serifu_label);
-			Make.Set(serifu, "cmn", Make.Asset<TextSetting>(Make.Data("cmn.json")));
-			Make.Set(serifu, "item", Make.Asset<TextSetting>(Make.Data("item.json")));
+			Make.Set(serifu, "cmn", Make.Asset<TextSetting>(cmn));
+			Make.Set(serifu, "item", Make.Asset<TextSetting>(items));
 			Make.Set(serifu, "stage", Make.Asset<TextSetting>(data.GetProperty("text")));
 			BtnManager btn = Make.Obj<BtnManager>("BtnManager");
 			Make.Set(btn, "game", game);
@@ -165,7 +166,7 @@ namespace Player
 				}
 				f.SetValue(game, value);
 			}
-			IEnumerable<string> views = new[] { "TextUp", "SerifuUp" }.Concat(new[] { data.GetProperty("text"), Make.Data("cmn.json"), Make.Data("item.json") }
+			IEnumerable<string> views = new[] { "TextUp", "SerifuUp" }.Concat(new[] { data.GetProperty("text"), cmn, items }
 				.SelectMany(t => t.GetProperty("data").EnumerateArray().Select(d => d.GetProperty("name").GetString())));
 			foreach (string view in views.Where(names.Add))
 				Make.Obj(view, gimmic).transform.position = new Vector3(4 + names.Count * 6, 4.8f, -1);
