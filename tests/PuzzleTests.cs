@@ -1,4 +1,4 @@
-// Jobs 20-39: each stage's own puzzle played from its intro to the clear panel, and the puzzle rules.
+// Each stage's own puzzle played from its intro to the clear panel, and the puzzle rules.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

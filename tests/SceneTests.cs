@@ -1,4 +1,4 @@
-// Jobs 40-45: the stage master, the door, the ad and tool bars, the menu buttons and the touch,
+// The stage master, the door, the ad and tool bars, the menu buttons and the touch,
 // swipe, drag and small helper components of StageSelect, Collection and the stages.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 9-19: what every stage does (GameManager with UIManager, UpscreenManager, BtnManager,
+// What every stage does (GameManager with UIManager, UpscreenManager, BtnManager,
 // SerifuManager, ItemManager, ScreenManager, CharacterManager, CommentManager, HintWebView).
 using System.Linq;
 using UnityEngine;

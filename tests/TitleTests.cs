@@ -1,4 +1,4 @@
-// Jobs 1-8: the title scene (start, buttons, settings download, language, review, tweet, sound)
+// The title scene (start, buttons, settings download, language, review, tweet, sound)
 // and the opening. LoadXml, Review and the tweet reach the server stand-in (http_proxy, see .ci/run).
 using System;
 using System.Globalization;
