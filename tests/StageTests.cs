@@ -11,8 +11,9 @@ public class StageTests
 	static int[] Bars(UIManager ui) => new[] { ui.tool.top_base.topAnchor.absolute, ui.tool.top_base.bottomAnchor.absolute,
 		ui.tool.bottom_base.topAnchor.absolute, ui.tool.bottom_base.bottomAnchor.absolute };
 
-	// The stage again through its retry button, so that its start reads what the test has set.
-	static void Retry(Game game) => game.Run("BtnManager GoRetry", "wait 2.1");
+	// The stage again through its retry button, so that its start reads what the test has set;
+	// what it printed.
+	static string Retry(Game game) => game.Run("BtnManager GoRetry", "wait 2.1");
 
 	[Fact]
 	public void StageStartPlacesTheBarsFromTheSettingsAndFadesInToTheIntro()
@@ -264,7 +265,7 @@ public class StageTests
 			PlayerPrefs.SetString("pr_text_" + i, "PR " + i);
 			PlayerPrefs.SetString("pr_url_" + i, "http://pr.example/" + i);
 		}
-		Assert.Contains("label Ad_Label: PR 1", game.Run("BtnManager GoRetry", "wait 2.1"));	// at the stage's start
+		Assert.Contains("label Ad_Label: PR 1", Retry(game));	// at the stage's start
 		Assert.Contains("url: http://pr.example/1", game.Run("UIManager PR_Link"));
 		Assert.Contains("label Ad_Label: PR 2", game.Run("wait 10"));	// the banner's first scroll ended
 		Assert.Contains("url: http://pr.example/2", game.Run("UIManager PR_Link"));
